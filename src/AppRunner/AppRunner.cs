@@ -1,0 +1,96 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+namespace AppRunner
+{
+    class AppRunner: IAppRunner
+    {
+        ProcessStartInfo startInfo;
+
+        public AppRunner(string appName)
+        {
+            CreateStartInfo(appName);
+        }
+
+        public AppRunner()
+        {
+
+        }
+
+        public bool RunAppWithArguments(string inputFileName, string arguments, out StreamReader output)
+        {
+            output = null;
+
+            StreamReader input = TryOpenInput(inputFileName);
+            if (input == null)
+            {
+                return false;
+            }
+            startInfo.Arguments = arguments;
+            Process app = CreateProcess();
+
+            app.Start();
+
+            SendInputToApp(app, input);
+            input.Close();
+            app.WaitForExit();
+            output = app.StandardOutput;
+            return true;
+        }
+
+        StreamReader TryOpenInput(string name)
+        {
+            StreamReader input;
+
+            try
+            {
+                input = new StreamReader(name);
+            }
+            catch(IOException)
+            {
+                return null;
+            }
+            return input;
+        }
+
+        void CreateStartInfo(string appName)
+        {
+            startInfo = new ProcessStartInfo(appName);
+
+            startInfo.CreateNoWindow = true;
+            startInfo.UseShellExecute = false;
+            startInfo.RedirectStandardInput = true;
+            startInfo.RedirectStandardOutput = true;
+        }
+
+        Process CreateProcess()
+        {
+            return new Process
+            {
+                StartInfo = startInfo
+            };
+        }
+
+        void SendInputToApp(Process app, StreamReader input)
+        {
+            String line;
+
+            while ((line = input.ReadLine()) != null)
+            {
+                app.StandardInput.WriteLine(line);
+            }
+        }
+
+        public void SetAppName(string name)
+        {
+            CreateStartInfo(name);
+        }
+
+        public bool RunApp(string inputFileName, out StreamReader output)
+        {
+            return RunAppWithArguments(inputFileName, "", out output);
+        }
+    }
+
+}
