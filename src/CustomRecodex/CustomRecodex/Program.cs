@@ -1,0 +1,12 @@
+using System;
+
+namespace CustomRecodex
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+        }
+    }
+}
