@@ -33,6 +33,7 @@ namespace AppRunner
             app.Start();
 
             SendInputToApp(app, input);
+            app.StandardInput.Close();
             input.Close();
             app.WaitForExit();
             output = app.StandardOutput;

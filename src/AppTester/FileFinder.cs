@@ -104,7 +104,7 @@ namespace AppRunner
         {
             for(int i = path.Length - 1; i >= 0; i--)
             {
-                if (path[i] == '\\') return i;
+                if (path[i] == Path.DirectorySeparatorChar) return i;
             }
             return -1;
         }

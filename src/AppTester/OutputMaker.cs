@@ -22,7 +22,7 @@ namespace AppRunner
 
             foreach (String input in inputs)
             {
-                String outputFileName = destinationFolder + @"\" + GetLastPartWithoutSufix(inputSufix, input) + outputSufix;
+                String outputFileName = destinationFolder + Path.DirectorySeparatorChar + GetLastPartWithoutSufix(inputSufix, input) + outputSufix;
                 if (runner.RunApp(input, out capturedOutput))
                 {
                     MoveToFile(outputFileName, capturedOutput);
@@ -36,7 +36,7 @@ namespace AppRunner
             int startLastFileName = source.Length - 1;
             for(; startLastFileName >= 0; startLastFileName--)
             {
-                if (source[startLastFileName] == '\\')
+                if (source[startLastFileName] == Path.DirectorySeparatorChar)
                     break;
             }
 

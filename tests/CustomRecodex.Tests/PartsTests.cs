@@ -6,22 +6,8 @@ using Xunit;
 
 namespace CustomRecodex.Tests
 {
-    public class PartsTests : IDisposable
+    public class PartsTests : FolderTest
     {
-        readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
-
-        public void Dispose()
-        {
-            Directory.Delete(folder, true);
-        }
-
-        string Write(string name, string text)
-        {
-            string path = Path.Combine(folder, name);
-            File.WriteAllText(path, text);
-            return path;
-        }
-
         static string Compare(string expected, string actual, bool identical)
         {
             string diagnostics;
@@ -56,6 +42,30 @@ namespace CustomRecodex.Tests
             Assert.StartsWith("Unable to open expected output", results[0].diagnostics);
             Assert.False(results[1].succeed);
             Assert.StartsWith("Unable to open input file", results[1].diagnostics);
+        }
+
+        [Fact]
+        public void AppRunnerSendsTheInputAndArgumentsAndHandsBackTheOutput()
+        {
+            IAppRunner runner = new AppRunner.AppRunner("/bin/cat");
+            StreamReader output;
+
+            Assert.True(runner.RunAppWithArguments(Write("1.in", "first\nsecond\n"), "-n", out output));
+            Assert.Equal("     1\tfirst\n     2\tsecond\n", output.ReadToEnd());
+            Assert.False(runner.RunApp(Path.Combine(folder, "missing.in"), out output));
+        }
+
+        [Fact]
+        public void FileFinderPairsOnlyInputsWithTheirExpectedOutputs()
+        {
+            foreach (string name in new[] { "a.in", "a.out", "b.in", "c.out", "notes.txt" })
+            {
+                Write(name, "");
+            }
+
+            TestFiles pair = Assert.Single(new FileFinder(".out", ".in").GetExampleFiles(folder));
+            Assert.Equal(Path.Combine(folder, "a.out"), pair.expectedOutput);
+            Assert.Equal(Path.Combine(folder, "a.in"), pair.exampleInput);
         }
     }
 }

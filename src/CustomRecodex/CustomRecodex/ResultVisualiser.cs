@@ -121,7 +121,7 @@ namespace CustomRecodex
         {
            for(int i = path.Length - 2; i >= 0; i--)
            {
-                if (path[i] == '\\')
+                if (path[i] == Path.DirectorySeparatorChar)
                 {
                     return path.Substring(i + 1);
                 }
