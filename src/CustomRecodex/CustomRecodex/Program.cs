@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 
 namespace CustomRecodex
 {
@@ -7,6 +8,8 @@ namespace CustomRecodex
         [STAThread]
         static void Main()
         {
+            Application.EnableVisualStyles();
+            Application.Run(new MainForm());
         }
     }
 }
