@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading.Tasks;
 
 namespace AppRunner
 {
@@ -31,12 +32,17 @@ namespace AppRunner
             Process app = CreateProcess();
 
             app.Start();
+            MemoryStream capturedOutput = new MemoryStream();
+            Task capturing = app.StandardOutput.BaseStream.CopyToAsync(capturedOutput);
 
             SendInputToApp(app, input);
             app.StandardInput.Close();
             input.Close();
             app.WaitForExit();
-            output = app.StandardOutput;
+            capturing.Wait();
+            capturedOutput.Position = 0;
+            output = new StreamReader(capturedOutput, app.StandardOutput.CurrentEncoding);
+            app.StandardOutput.Close();
             return true;
         }
 
@@ -77,9 +83,16 @@ namespace AppRunner
         {
             String line;
 
-            while ((line = input.ReadLine()) != null)
+            try
             {
-                app.StandardInput.WriteLine(line);
+                while ((line = input.ReadLine()) != null)
+                {
+                    app.StandardInput.WriteLine(line);
+                }
+            }
+            catch (IOException)
+            {
+                // the app has exited without reading all of its input
             }
         }
 

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 using AppRunner;
 using Xunit;
 
@@ -52,6 +54,15 @@ namespace CustomRecodex.Tests
             Assert.True(runner.RunAppWithArguments(Write("1.in", "first\nsecond\n"), "-n", out output));
             Assert.Equal("     1\tfirst\n     2\tsecond\n", output.ReadToEnd());
             Assert.False(runner.RunApp(Path.Combine(folder, "missing.in"), out output));
+
+            string manyLines = string.Concat(Enumerable.Repeat("x\n", 50000));
+            Task<string> longRun = Task.Run(() => runner.RunAppWithArguments(Write("2.in", manyLines), "-n", out output) ? output.ReadToEnd() : null);
+            Assert.True(longRun.Wait(10000), "the run hangs on an output larger than the pipe holds");
+            Assert.EndsWith(" 50000\tx\n", longRun.Result);
+
+            runner.SetAppName("/bin/true");
+            Assert.True(runner.RunApp(Path.Combine(folder, "2.in"), out output));
+            Assert.Equal("", output.ReadToEnd());
         }
 
         [Fact]
